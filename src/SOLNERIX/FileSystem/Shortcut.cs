@@ -138,7 +138,10 @@ namespace SOLNERIX.FileSystem
             finally
             {
                 // The COM object is released even when Save throws.
-                Marshal.ReleaseComObject(shortcut);
+                if (Marshal.IsComObject(shortcut))
+                {
+                    Marshal.ReleaseComObject(shortcut);
+                }
             }
         }
 

@@ -1,4 +1,3 @@
-using galtanex.QuickAction.Config;
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
@@ -39,7 +38,7 @@ namespace galtanex.QuickAction
                 }
                 if (Option.Clipboard.ToEmptyClipboardAfterEexecution)
                 {
-                    Clipboard.Clear();
+                    System.Windows.Forms.Clipboard.Clear();
                 }
             }
             catch (Exception ex)

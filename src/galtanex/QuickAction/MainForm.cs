@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using SOLNERIX.FileSystem;
-using SOLNERIX.LightLog;
 using SOLNERIX.UI;
 
 namespace galtanex.QuickAction
@@ -493,7 +492,7 @@ namespace galtanex.QuickAction
 		{
 			// The Startup-folder shortcut is created or deleted on every start, so it always
 			// follows the loaded option.
-			Shortcut shortcut = new Shortcut(Environment.GetFolderPath(Environment.SpecialFolder.Startup) + @"\QuickAction.lnk"
+			SOLNERIX.FileSystem.Shortcut shortcut = new SOLNERIX.FileSystem.Shortcut(Environment.GetFolderPath(Environment.SpecialFolder.Startup) + @"\QuickAction.lnk"
 				, Application.ExecutablePath);
 
 			SettingFile settingFile = new SettingFile(this._Activity, this._Option);
@@ -872,7 +871,7 @@ namespace galtanex.QuickAction
 			{
 				// If the clipboard cannot be read, this tick is skipped and the previous text
 				// stays in use. The next tick tries again.
-				newClipBoardText = Clipboard.GetText();
+				newClipBoardText = System.Windows.Forms.Clipboard.GetText();
 			}
 			catch (Exception)
 			{

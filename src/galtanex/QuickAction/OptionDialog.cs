@@ -132,7 +132,7 @@ namespace galtanex.QuickAction
                     sel_index = this._listViewActions.SelectedIndices[0];
                 }
                 _listViewActions.Items.Clear();
-                foreach (var action in _CloneActions)
+                foreach (Action action in _CloneActions)
                 {
                     var item = new SOLNERIX.UI.KeyInfo(action.HotKey);
                     var hkstring = item.HotKeyString(out bool modfix);

@@ -448,7 +448,7 @@ namespace galtanex.QuickAction
                 {
                     // Items are written before IsAddRecently and MaxCount. LoadContents reads them
                     // in file order and adds every Item it finds.
-                    foreach (var item in _Activity.RecentlyTexts)
+                    foreach (string item in _Activity.RecentlyTexts)
                     {
                         xRecentlyTexts.Add(XmlFile.SaveElementValue("Item", item));
                     }
@@ -493,7 +493,7 @@ namespace galtanex.QuickAction
                 var actionsElement = new XElement("Actions");
                 settingsElement.Add(actionsElement);
                 {
-                    foreach (var item in _Option.Actions)
+                    foreach (Action item in _Option.Actions)
                     {
                         var actionElement = new XElement("Action");
                         actionsElement.Add(actionElement);
@@ -510,7 +510,7 @@ namespace galtanex.QuickAction
                     }
                     // This is written after every Action element, because LoadContents accepts an
                     // Active name only when that action has already been loaded.
-                    actionsElement.Add(XmlFile.SaveElementValue("Active", _Option.Actions.ActiveAction.Name));
+                    actionsElement.Add(XmlFile.SaveElementValue("Active", _Option.Actions.ActiveAction?.Name ?? string.Empty));
                 }
                 #endregion
                 #region 表示
