@@ -31,5 +31,23 @@ namespace galtanex.QuickAction.Tests
                 Assert.Equal("B", option.Actions.ActiveAction.Name);
             });
         }
+
+        [Fact]
+        public void StartCreatesOrRemovesTheStartupShortcut()
+        {
+            string shortcut = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Startup) + @"\QuickAction.lnk";
+            Ui.Run(ui =>
+            {
+                ui.WriteSettings(ui.ProgramAction("A"), general: "<RunAutomaticallyWhenYouStartWindows>True</RunAutomaticallyWhenYouStartWindows>");
+                ui.Start();
+                Assert.Contains("TargetPath=" + Application.ExecutablePath, File.ReadAllText(shortcut));
+            });
+            Ui.Run(ui =>
+            {
+                ui.WriteSettings(ui.ProgramAction("A"));
+                ui.Start();
+                Assert.False(File.Exists(shortcut));
+            });
+        }
     }
 }
