@@ -31,8 +31,11 @@ namespace galtanex.QuickAction
         private void HotKeyInputDialog_Shown(object sender, EventArgs e)
         {
             // The control shows its placeholder when its handle is created, so the current
-            // combination is shown again once the dialog is on screen.
-            this._HotKeyInputControl.Keys = this._HotKeyInputControl.Keys;
+            // combination, if any, is shown again once the dialog is on screen.
+            if (this._HotKeyInputControl.Keys != Keys.None)
+            {
+                this._HotKeyInputControl.Keys = this._HotKeyInputControl.Keys;
+            }
         }
 
         #region Windows フォーム デザイナで生成されたコード
@@ -74,9 +77,9 @@ namespace galtanex.QuickAction
             // _LabelActionName
             // 
             this._LabelActionName.AutoEllipsis = true;
-            this._LabelActionName.Location = new System.Drawing.Point(90, 15);
+            this._LabelActionName.Location = new System.Drawing.Point(90, 12);
             this._LabelActionName.Name = "_LabelActionName";
-            this._LabelActionName.Size = new System.Drawing.Size(230, 12);
+            this._LabelActionName.Size = new System.Drawing.Size(230, 18);
             this._LabelActionName.TabIndex = 1;
             this._LabelActionName.UseMnemonic = false;
             // 
