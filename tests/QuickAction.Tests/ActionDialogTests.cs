@@ -123,8 +123,7 @@ namespace galtanex.QuickAction.Tests
                 Assert.Single(hotKeys);
                 Assert.Same(ui.Option.Actions[0], hotKeys[0].Parameter);
 
-                System.Windows.Forms.Clipboard.SetText("by hot key");
-                Ui.Pump(() => Ui.Get<string>(ui.Form, "_ClipBoardText") == "by hot key");
+                ui.Copy("by hot key");
                 var message = Message.Create(ui.Form.Handle, 0x0312, new IntPtr(hotKeys[0].UniqueId), IntPtr.Zero);
                 Assert.True(((IMessageFilter)HotKeyManeger.Instance).PreFilterMessage(ref message));
                 Assert.Equal("by hot key", ui.Ran("A"));

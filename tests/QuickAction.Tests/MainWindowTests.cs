@@ -9,11 +9,6 @@ namespace galtanex.QuickAction.Tests
     /// <summary>The main window's and the tray menu's jobs, driven as a user drives them.</summary>
     public class MainWindowTests
     {
-        private static void Copy(string text)
-        {
-            System.Windows.Forms.Clipboard.SetText(text);
-        }
-
         [Fact]
         public void ClipboardTextIsShownTrimmedOrHiddenAndNamesTheTrayIcon()
         {
@@ -24,12 +19,12 @@ namespace galtanex.QuickAction.Tests
                 var label = Ui.Get<Label>(ui.Form, "_Label_ClipboardText");
                 var notifyIcon = Ui.Get<NotifyIcon>(ui.Form, "_NotifyIcon");
 
-                Copy("  secret text  ");
-                Assert.True(Ui.Pump(() => label.Text == "***********"), label.Text);
+                ui.Copy("  secret text  ");
+                Assert.Equal("***********", label.Text);
                 Assert.Equal("Search - secret text", notifyIcon.Text);
 
-                Copy(new string('x', 100));
-                Assert.True(Ui.Pump(() => notifyIcon.Text.Length == 60), notifyIcon.Text);
+                ui.Copy(new string('x', 100));
+                Assert.Equal(60, notifyIcon.Text.Length);
                 Assert.StartsWith("Search - xxx", notifyIcon.Text);
             });
         }
@@ -42,8 +37,7 @@ namespace galtanex.QuickAction.Tests
                 ui.WriteSettings(ui.ProgramAction("A") + ui.ProgramAction("B") + "<Active>B</Active>",
                     clipboard: "<ToEmptyClipboardAfterEexecution>True</ToEmptyClipboardAfterEexecution>");
                 ui.Start();
-                Copy("  two words ");
-                Assert.True(Ui.Pump(() => Ui.Get<string>(ui.Form, "_ClipBoardText") == "two words"));
+                ui.Copy("  two words ");
 
                 Ui.Get<ToolStripButton>(ui.Form, "_ToolButton_ExecuteAction").PerformClick();
 
@@ -61,8 +55,7 @@ namespace galtanex.QuickAction.Tests
             {
                 ui.WriteSettings(ui.ProgramAction("A") + ui.ProgramAction("B"));
                 ui.Start();
-                Copy("chosen");
-                Assert.True(Ui.Pump(() => Ui.Get<string>(ui.Form, "_ClipBoardText") == "chosen"));
+                ui.Copy("chosen");
 
                 ui.DropDown.DropDownItems[1].PerformClick();
 
@@ -79,8 +72,7 @@ namespace galtanex.QuickAction.Tests
             {
                 ui.WriteSettings(ui.ProgramAction("A") + ui.ProgramAction("Off", enable: false) + ui.ProgramAction("B"));
                 ui.Start();
-                Copy("from tray");
-                Assert.True(Ui.Pump(() => Ui.Get<string>(ui.Form, "_ClipBoardText") == "from tray"));
+                ui.Copy("from tray");
 
                 Ui.Call(ui.Form, "_NotifyIcon_MouseClick", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
                 var menu = Ui.Get<ContextMenuStrip>(ui.Form, "_ContextMenu");

@@ -37,8 +37,7 @@ namespace galtanex.QuickAction.Tests
             {
                 ui.WriteSettings(ui.ProgramAction("A"));
                 var form = ui.Start();
-                System.Windows.Forms.Clipboard.SetText("abc");
-                Ui.Pump(() => Ui.Get<string>(form, "_ClipBoardText") == "abc");
+                ui.Copy("abc");
                 Options(ui, dialog =>
                 {
                     Ui.Get<CheckBox>(dialog, "_checkShowTopMost").Checked = true;

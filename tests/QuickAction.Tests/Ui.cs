@@ -75,6 +75,13 @@ namespace galtanex.QuickAction.Tests
             return File.Exists(path) ? File.ReadAllText(path) : null;
         }
 
+        /// <summary>Copies the text and waits until the main window has taken it.</summary>
+        public void Copy(string text)
+        {
+            System.Windows.Forms.Clipboard.SetText(text);
+            Assert.True(Pump(() => Get<string>(Form, "_ClipBoardText") == text.Trim()));
+        }
+
         /// <summary>Creates and shows the main window as Program does.</summary>
         public MainForm Start()
         {
