@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -74,6 +75,22 @@ namespace galtanex.QuickAction.Tests
                     Assert.Equal("Search", ui.DropDown.Text);
                 });
             }
+        }
+
+        [Fact]
+        public void ADownloadThatCannotStartShowsItsOwnError()
+        {
+            Ui.Run(ui =>
+            {
+                string blocking = Path.Combine(ui.Folder, "galtanex");
+                File.WriteAllText(blocking, string.Empty);
+                string shown = null;
+                Ui.OnMessageBox(text => shown = text);
+                ui.Start();
+                Assert.True(Ui.Pump(() => shown != null));
+                File.Delete(blocking);
+                Assert.Contains("galtanex", shown);
+            });
         }
 
         private static bool Download(Option option, Activity activity, string template)

@@ -132,6 +132,7 @@ namespace galtanex.QuickAction.Tests
                     Click(dialog, "_buttonActionRemove");
                     Select(dialog, 0);
                     Click(dialog, "_buttonActionRemove");
+                    Assert.False(Ui.Get<Button>(dialog, "_buttonHotKey").Enabled);
                     Click(dialog, "_buttonOK");
                 });
                 Assert.Equal(new[] { "{A}", "{B}" }, ui.Activity.DeletedActions);

@@ -131,6 +131,18 @@ namespace galtanex.QuickAction.Tests
             Assert.Equal(6, new KeyInfo(Keys.Control | Keys.Shift | Keys.A).NativeModifiers);
             Assert.Equal(1, new KeyInfo(Keys.Alt | Keys.F1).NativeModifiers);
             Assert.Equal(0, new KeyInfo(Keys.Q).NativeModifiers);
+            Assert.True(new KeyInfo(Keys.Control | Keys.LWin).ContainWindows);
+            Assert.False(new KeyInfo(Keys.Control | Keys.Back).ContainWindows);
+        }
+
+        [Fact]
+        public void HotKeyManegerCanBeCreatedAgainOnceDisposed()
+        {
+            HotKeyManeger.Instance = null;
+            new HotKeyManeger().Dispose();
+            var manager = new HotKeyManeger();
+            Assert.Same(manager, HotKeyManeger.Instance);
+            manager.Dispose();
         }
 
         [Fact]
@@ -146,6 +158,10 @@ namespace galtanex.QuickAction.Tests
 
             Assert.Equal(Keys.Shift | Keys.Alt | Keys.Control | Keys.F3, Press(Keys.Shift | Keys.Alt | Keys.Control | Keys.F3));
             Assert.Equal("Ctrl+Alt+Shift+F3", input.Text);
+            Ui.Call(input, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.S));
+            Ui.Call(input, "ProcessKeyMessage", Message.Create(IntPtr.Zero, 0x102, new IntPtr(0x13), IntPtr.Zero));
+            Ui.Call(input, "OnKeyUp", new KeyEventArgs(Keys.Control | Keys.S));
+            Assert.Equal("Ctrl+S", input.Text);
             Assert.Equal(Keys.None, Press(Keys.A));
             Assert.Equal(Keys.None, Press(Keys.Control | Keys.ControlKey));
             Assert.Equal(string.Empty, input.Text);

@@ -109,38 +109,42 @@ namespace SOLNERIX.FileSystem
             // requires a .lnk path.
             var shortcut = (IWshShortcut)shell.CreateShortcut(_ShortcutPath);
 
-            shortcut.TargetPath = _ApplicationPath;
-            shortcut.Arguments = Arguments;
-
-            // A null working directory also falls back to the target's folder, unlike the other
-            // string properties.
-            if (string.IsNullOrEmpty(WokingDirectory))
-            {
-                // 디렉터리 경로가 설정되어 있지 않으면, 실행 파일 경로 폴더를 기본으로합니다.
-                shortcut.WorkingDirectory = Path.GetDirectoryName(_ApplicationPath);
-            }
-            else
-            {
-                shortcut.WorkingDirectory = WokingDirectory;
-            }
-
-            // 핫키(= 단축키)를 설정합니다.
-            shortcut.Hotkey = HotKey;
-            shortcut.WindowStyle = WindowStyle;
-            shortcut.Description = Descripiton;
-            shortcut.IconLocation = IconLocation;
-
             try
             {
+                shortcut.TargetPath = _ApplicationPath;
+                shortcut.Arguments = Arguments;
+
+                // A null working directory also falls back to the target's folder, unlike the other
+                // string properties.
+                if (string.IsNullOrEmpty(WokingDirectory))
+                {
+                    // 디렉터리 경로가 설정되어 있지 않으면, 실행 파일 경로 폴더를 기본으로합니다.
+                    shortcut.WorkingDirectory = Path.GetDirectoryName(_ApplicationPath);
+                }
+                else
+                {
+                    shortcut.WorkingDirectory = WokingDirectory;
+                }
+
+                // 핫키(= 단축키)를 설정합니다.
+                shortcut.Hotkey = HotKey;
+                shortcut.WindowStyle = WindowStyle;
+                shortcut.Description = Descripiton;
+                shortcut.IconLocation = IconLocation;
+
                 // Nothing is written to disk until Save. Any failure here is thrown to the caller.
                 shortcut.Save();
             }
             finally
             {
-                // The COM object is released even when Save throws.
+                // The COM objects are released even when a property or Save throws.
                 if (Marshal.IsComObject(shortcut))
                 {
                     Marshal.ReleaseComObject(shortcut);
+                }
+                if (Marshal.IsComObject(shell))
+                {
+                    Marshal.ReleaseComObject(shell);
                 }
             }
         }

@@ -385,6 +385,12 @@ namespace SOLNERIX.UI
 		{
 			// Each WParam value below is stored as the Keys value of its branch, without modifier
 			// bits, and returning true keeps the message from base processing and OnKeyDown.
+			// WM_CHAR and WM_SYSCHAR carry a character code instead (Ctrl+S gives 0x13), so they
+			// go to base processing.
+			if (m.Msg == 0x102 || m.Msg == 0x106)
+			{
+				return base.ProcessKeyMessage(ref m);
+			}
 			if ((int)m.WParam == 0x2C)
 			{
 				this._Keys = Keys.Snapshot;

@@ -182,6 +182,8 @@ namespace SOLNERIX.UI
 			{
 				this.Termination();
 				this.IsDisposed = true;
+				// A new manager may be created once this one is gone.
+				Instance = null;
 			}
 		}
 

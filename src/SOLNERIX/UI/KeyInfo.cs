@@ -105,7 +105,7 @@ namespace SOLNERIX.UI
         /// <summary>
         /// Windows 키가 포함된 키 조합인지 확인합니다.
         /// </summary>
-        public bool ContainWindows => (Keys & Keys.Back) != 0;
+        public bool ContainWindows => KeyCode == Keys.LWin || KeyCode == Keys.RWin;
 
         /// <summary>
         /// 키 조합이 유효한지를 가져옵니다.

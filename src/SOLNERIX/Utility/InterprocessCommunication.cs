@@ -59,15 +59,15 @@ namespace SOLNERIX.Utility
             Process[] allProcesses = Process.GetProcesses();
             foreach (Process process in allProcesses)
             {
-                // This matches every other process whose name is contained in this process's name,
-                // not only equal names.
+                // Only other processes with the same name, ignoring case, are sent the message.
                 if ((process.Id != thisProcess.Id) && 
-                    thisProcess.ProcessName.Contains(process.ProcessName))
+                    (string.Compare(process.ProcessName, thisProcess.ProcessName, true) == 0))
                 {
                     // WParam carries the sender's process id so the receiver can drop its own
                     // message. SendMessage blocks until the target window has processed it.
                     NativeMethod.SendMessage(process.MainWindowHandle, (uint)messageId, (IntPtr)thisProcess.Id, IntPtr.Zero);
                 }
+                process.Dispose();
             }
         }
 

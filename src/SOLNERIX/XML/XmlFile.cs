@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -46,9 +47,9 @@ namespace SOLNERIX.XML
         public static void LoadElementValue(XElement element, ref decimal value)
         {
             string s = element.Value;
-            // Decimal.Parse and decimal.ToString both use the current culture. A value saved with
-            // one decimal separator reads back only under a culture that uses the same one.
-            value = Decimal.Parse(s);
+            // Decimal.Parse and decimal.ToString both use the invariant culture, so a value reads
+            // back the same under any regional format.
+            value = Decimal.Parse(s, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -155,7 +156,7 @@ namespace SOLNERIX.XML
         /// <param name="value">値です。</param>
         public static XElement SaveElementValue(string name, decimal value)
         {
-            return new XElement(name) { Value = value.ToString() };
+            return new XElement(name) { Value = value.ToString(CultureInfo.InvariantCulture) };
         }
         /// <summary>
         /// byte[]型の値を基にXElement型のオブジェクトを作成します。

@@ -463,9 +463,10 @@ namespace galtanex.QuickAction
 				nactions.NowActionsCompleteEvent += new NowActions.NowActionsEventHandler(this.NowActionsComplete);
 				nactions.Download();
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
-				MessageBox.Show(this, "設定ファイルのフォルダーが作成できません。");
+				// This runs on the download thread, so the box has no owner form.
+				MessageBox.Show(e.Message + "\n" + e.StackTrace);
 			}
 		}
 

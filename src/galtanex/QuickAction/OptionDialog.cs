@@ -186,7 +186,7 @@ namespace galtanex.QuickAction
         }
 
         /// <summary>
-        /// Edit, remove, enable and move need exactly one selected row. After that, edit and remove
+        /// Edit, remove, enable, move and hot key need exactly one selected row. After that, edit and remove
         /// are also turned off for system actions, Up on the first row and Down on the last.
         /// </summary>
         private void UpdateActionListViewOperationButton()
@@ -199,6 +199,7 @@ namespace galtanex.QuickAction
                 _ButtonActionEnabled.Enabled = r;
                 _buttonActionUp.Enabled = r;
                 _buttonActionDown.Enabled = r;
+                _buttonHotKey.Enabled = r;
                 if (r)
                 {
                     System.Diagnostics.Trace.Assert(this._listViewActions.SelectedIndices.Count != 0);
