@@ -148,6 +148,26 @@ namespace galtanex.QuickAction.Tests
         }
 
         [Fact]
+        public void TurningTheTrayIconOffWhileTheWindowIsHiddenSavesAndCloses()
+        {
+            Ui.Run(ui =>
+            {
+                // Mono gives the window a new handle after Load, so the stand-in keeps this key taken: no other test uses it.
+                ui.WriteSettings(ui.ProgramAction("A", hotKey: (int)(Keys.Control | Keys.Alt | Keys.W)));
+                var form = ui.Start();
+                Ui.Get<ToolStripButton>(form, "_ToolButtonClose").PerformClick();
+                Ui.OnDialog<OptionDialog>(dialog =>
+                {
+                    Ui.Get<CheckBox>(dialog, "_checkShowNotifyIcon").Checked = false;
+                    Click(dialog, "_buttonOK");
+                });
+                Ui.Get<ToolStripMenuItem>(form, "_NotifyIcon_ShowOption").PerformClick();
+                Assert.True(form.IsDisposed);
+                Assert.Contains("<ShowNotifyIcon>False</ShowNotifyIcon>", File.ReadAllText(ui.SettingsPath));
+            });
+        }
+
+        [Fact]
         public void SystemActionsCannotBeEditedOrRemoved()
         {
             Ui.Run(ui =>

@@ -754,6 +754,7 @@ namespace galtanex.QuickAction
 				{
 					//システム トレイ アイコンもウィンドウも表示しない設定だったら、保存して終了
 					this.Close();
+					return;
 				}
 			}
 
