@@ -28,8 +28,8 @@ namespace SOLNERIX.Network
 
             // The handlers are attached once here, so they keep forwarding for every ExecuteAsync
             // call.
-            _WebClient.DownloadProgressChanged += WebClientWebProgressChanged;
-            _WebClient.DownloadFileCompleted += WebClientWebFileCompleted;
+            _WebClient.DownloadProgressChanged += WebClientDownloadProgressChanged;
+            _WebClient.DownloadFileCompleted += WebClientDownloadFileCompleted;
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace SOLNERIX.Network
             _WebClient.CancelAsync();
         }
 
-        private void WebClientWebProgressChanged(object sender, DownloadProgressChangedEventArgs e)
+        private void WebClientDownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
             if (DownloadProgressChanged != null)
             {
@@ -79,7 +79,7 @@ namespace SOLNERIX.Network
             }
         }
 
-        private void WebClientWebFileCompleted(object sender, AsyncCompletedEventArgs e)
+        private void WebClientDownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
             if (DownloadFileCompleted != null)
             {

@@ -391,19 +391,19 @@ namespace SOLNERIX.UI
 			{
 				return base.ProcessKeyMessage(ref m);
 			}
-			if ((int)m.WParam == 0x2C)
+			if ((int)m.WParam == (int)Keys.Snapshot)
 			{
 				this._Keys = Keys.Snapshot;
 				this.RefleshText();
 				return true;
 			}
-			if ((int)m.WParam == 0x13)
+			if ((int)m.WParam == (int)Keys.Pause)
 			{
 				this._Keys = Keys.Pause;
 				this.RefleshText();
 				return true;
 			}
-			if ((int)m.WParam == 0x91)
+			if ((int)m.WParam == (int)Keys.Scroll)
 			{
 				this._Keys = Keys.Scroll;
 				this.RefleshText();
@@ -589,9 +589,9 @@ namespace SOLNERIX.UI
 			// returned, e.g. Keys.Return gives "Enter", not "Return".
 			foreach (KeyInfo keyInfo in m_KeyInfos)
 			{
-				// Only the low 16 bits of key are compared, so modifier bits are ignored:
+				// Only the key code bits of key are compared, so modifier bits are ignored:
 				// Control|A (0x20041) masks to 0x41, matches Keys.A and gives "A".
-				if ((int)keyInfo.KeyCode == ((int)key & 0xFFFF))
+				if (keyInfo.KeyCode == (key & Keys.KeyCode))
 				{
 					return keyInfo.KeyName;
 				}
@@ -628,13 +628,13 @@ namespace SOLNERIX.UI
 		{
 			List<string> keyNames = new List<string>();
 			//順不同できるため
-			foreach (KeyInfo m_KeyInfo in this.m_KeyInfos)
+			foreach (KeyInfo keyInfo in this.m_KeyInfos)
 			{
 				// Empty names are left out and each name is listed once, in table order; "PageUp",
 				// listed twice, appears once.
-				if (m_KeyInfo.KeyName != string.Empty && !keyNames.Contains(m_KeyInfo.KeyName))
+				if (keyInfo.KeyName != string.Empty && !keyNames.Contains(keyInfo.KeyName))
 				{
-					keyNames.Add(m_KeyInfo.KeyName);
+					keyNames.Add(keyInfo.KeyName);
 				}
 			}
 			return keyNames.ToArray();
@@ -660,9 +660,9 @@ namespace SOLNERIX.UI
 			// in _Keys.
 			if (canSecure)
 			{
-				// (int)Keys.None is zero, so this keeps only the modifier bits and drops the key
-				// code; for example Control|A (0x20041) becomes Control (0x20000).
-				this._Keys = (Keys)((int)Keys.None + (int)(this._Keys & Keys.Modifiers));
+				// This keeps only the modifier bits and drops the key code; for example
+				// Control|A (0x20041) becomes Control (0x20000).
+				this._Keys = this._Keys & Keys.Modifiers;
 				// The PeachPuff background is the error state that OnMouseEnter reads to choose
 				// its tooltip; an empty text keeps the Window background set above.
 				if (this.Text.Length != 0)

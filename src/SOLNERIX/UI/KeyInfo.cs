@@ -46,7 +46,7 @@ namespace SOLNERIX.UI
         /// <summary>
         /// 키 조합을 가져옵니다.
         /// </summary>
-        public int Modifiers => (int)Keys & unchecked((int)0xffff0000);
+        public int Modifiers => (int)(Keys & Keys.Modifiers);
 
         /// <summary>
         /// 윈도우에서 사용하는 키 조합을 가져옵니다.

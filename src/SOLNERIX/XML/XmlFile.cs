@@ -19,11 +19,10 @@ namespace SOLNERIX.XML
         /// <param name="value">値を取得するためのboolean型の変数です。</param>
         public static void LoadElementValue(XElement element, ref bool value)
         {
-            string s = element.Value;
             // Boolean.Parse accepts "True" or "False" in any case, with surrounding white space,
             // matching bool.ToString on save. Empty or other text throws FormatException, so an
             // empty element is an error rather than false.
-            value = Boolean.Parse(s);
+            value = Boolean.Parse(element.Value);
         }
 
         /// <summary>
@@ -33,10 +32,9 @@ namespace SOLNERIX.XML
         /// <param name="value">値を取得するためのint型の変数です。</param>
         public static void LoadElementValue(XElement element, ref int value)
         {
-            string s = element.Value;
             // Int32.Parse uses the current culture and throws on empty text, non-numbers, or
             // values outside the int range.
-            value = Int32.Parse(s);
+            value = Int32.Parse(element.Value);
         }
 
         /// <summary>
@@ -46,10 +44,9 @@ namespace SOLNERIX.XML
         /// <param name="value">値を取得するためのdecimal型の変数です。</param>
         public static void LoadElementValue(XElement element, ref decimal value)
         {
-            string s = element.Value;
             // Decimal.Parse and decimal.ToString both use the invariant culture, so a value reads
             // back the same under any regional format.
-            value = Decimal.Parse(s, CultureInfo.InvariantCulture);
+            value = Decimal.Parse(element.Value, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -66,9 +63,7 @@ namespace SOLNERIX.XML
 
             for (int i = 0; i < s.Length / 2; i++)
             {
-                byte _by = Byte.Parse(s.Substring(i * 2, 2),
-                    System.Globalization.NumberStyles.HexNumber);
-                value[i] = _by;
+                value[i] = Byte.Parse(s.Substring(i * 2, 2), NumberStyles.HexNumber);
             }
         }
 
