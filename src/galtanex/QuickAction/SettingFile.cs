@@ -48,27 +48,27 @@ namespace galtanex.QuickAction
             }
 
             // ルート要素のチェック
-            var element = _Document.Root;
+            var rootElement = _Document.Root;
             // A document whose root is not QuickAction, or that has no child elements, is rejected
             // with an XmlException. An unreadable file, by contrast, is ignored.
-            if (element == null || !element.HasElements || element.Name != "QuickAction")
+            if (rootElement == null || !rootElement.HasElements || rootElement.Name != "QuickAction")
             {
                 throw new XmlException("読み込めない設定ファイルです。");
             }
 
             // オプション
-            foreach (var element2 in element.Elements())
+            foreach (var sectionElement in rootElement.Elements())
             {
                 // Sections are applied in document order, and names not listed here are skipped.
                 // This includes the Version element that SaveContents writes.
-                switch (element2.Name.LocalName)
+                switch (sectionElement.Name.LocalName)
                 {
                     #region アクティビティ
                     case "Activity":
                         {
-                            foreach (var element3 in element2.Elements())
+                            foreach (var groupElement in sectionElement.Elements())
                             {
-                                switch (element3.Name.LocalName)
+                                switch (groupElement.Name.LocalName)
                                 {
                                     case "Location":
                                         {
@@ -76,7 +76,7 @@ namespace galtanex.QuickAction
                                             // 0.
                                             int x = 0;
                                             int y = 0;
-                                            foreach (var e in element3.Elements())
+                                            foreach (var e in groupElement.Elements())
                                             {
                                                 switch (e.Name.LocalName)
                                                 {
@@ -97,7 +97,7 @@ namespace galtanex.QuickAction
                                             // the current ones. An empty RecentlyTexts element
                                             // leaves the list empty.
                                             _Activity.RecentlyTexts.Clear();
-                                            foreach (var e in element3.Elements())
+                                            foreach (var e in groupElement.Elements())
                                             {
                                                 switch (e.Name.LocalName)
                                                 {
@@ -132,7 +132,7 @@ namespace galtanex.QuickAction
                                             // current ones, and an empty element leaves no
                                             // entries.
                                             _Activity.DeletedActions.Clear();
-                                            foreach (var e in element3.Elements())
+                                            foreach (var e in groupElement.Elements())
                                             {
                                                 switch (e.Name.LocalName)
                                                 {
@@ -155,16 +155,16 @@ namespace galtanex.QuickAction
                     #region 設定
                     case "Settings":
                         {
-                            foreach (var element3 in element2.Elements())
+                            foreach (var groupElement in sectionElement.Elements())
                             {
-                                switch (element3.Name.LocalName)
+                                switch (groupElement.Name.LocalName)
                                 {
                                     case "General":
                                         {
                                             var general = _Option.General;
                                             var view = _Option.View;
 
-                                            foreach (var e in element3.Elements())
+                                            foreach (var e in groupElement.Elements())
                                             {
                                                 bool bvalue = false;
                                                 int ivalue = 0;
@@ -236,7 +236,7 @@ namespace galtanex.QuickAction
                                             // already held are not merged.
                                             _Option.Actions.Clear();
 
-                                            foreach (var e in element3.Elements())
+                                            foreach (var e in groupElement.Elements())
                                             {
                                                 switch (e.Name.LocalName)
                                                 {
@@ -254,33 +254,33 @@ namespace galtanex.QuickAction
                                                             bool edited = false;
                                                             int hotKey = 0;
 
-                                                            foreach (var e2 in e.Elements())
+                                                            foreach (var fieldElement in e.Elements())
                                                             {
-                                                                switch (e2.Name.LocalName)
+                                                                switch (fieldElement.Name.LocalName)
                                                                 {
                                                                     case "Name":
-                                                                        XmlFile.LoadElementValue(e2, ref name);
+                                                                        XmlFile.LoadElementValue(fieldElement, ref name);
                                                                         break;
                                                                     case "Guid":
-                                                                        XmlFile.LoadElementValue(e2, ref id);
+                                                                        XmlFile.LoadElementValue(fieldElement, ref id);
                                                                         break;
                                                                     case "Type":
-                                                                        XmlFile.LoadElementValue(e2, ref type);
+                                                                        XmlFile.LoadElementValue(fieldElement, ref type);
                                                                         break;
                                                                     case "Uri":
-                                                                        XmlFile.LoadElementValue(e2, ref uri);
+                                                                        XmlFile.LoadElementValue(fieldElement, ref uri);
                                                                         break;
                                                                     case "Arguments":
-                                                                        XmlFile.LoadElementValue(e2, ref args);
+                                                                        XmlFile.LoadElementValue(fieldElement, ref args);
                                                                         break;
                                                                     case "Enable":
-                                                                        XmlFile.LoadElementValue(e2, ref enable);
+                                                                        XmlFile.LoadElementValue(fieldElement, ref enable);
                                                                         break;
                                                                     case "Edited":
-                                                                        XmlFile.LoadElementValue(e2, ref edited);
+                                                                        XmlFile.LoadElementValue(fieldElement, ref edited);
                                                                         break;
                                                                     case "HotKey":
-                                                                        XmlFile.LoadElementValue(e2, ref hotKey);
+                                                                        XmlFile.LoadElementValue(fieldElement, ref hotKey);
                                                                         break;
                                                                 }
                                                             }
@@ -341,7 +341,7 @@ namespace galtanex.QuickAction
                                         {
                                             var view = _Option.View;
 
-                                            foreach (var e in element3.Elements())
+                                            foreach (var e in groupElement.Elements())
                                             {
                                                 bool bvalue = false;
                                                 int ivalue = 0;
@@ -379,7 +379,7 @@ namespace galtanex.QuickAction
                                         {
                                             var clipboard = _Option.Clipboard;
 
-                                            foreach (var e in element3.Elements())
+                                            foreach (var e in groupElement.Elements())
                                             {
                                                 bool bvalue = false;
                                                 int ivalue = 0;
@@ -420,19 +420,19 @@ namespace galtanex.QuickAction
             // write, including elements added by hand, is lost.
             var comment = new XComment("This file is setting of QuickAction. Please do not change.");
             _Document = new XDocument(comment, new XElement("QuickAction"));
-            var element = _Document.Root;
+            var rootElement = _Document.Root;
 
             // バージョン
             var assemblyVersion = Application.ProductVersion;
             var shortVersion = assemblyVersion.Split(new char[] { '.' });
             assemblyVersion = shortVersion[0] + "." + shortVersion[1];
             var versionElement = new XElement("Version");
-            element.Add(versionElement);
+            rootElement.Add(versionElement);
             versionElement.Add(assemblyVersion);
 
             #region アクティビティに関するタグ
             var activityElement = new XElement("Activity");
-            element.Add(activityElement);
+            rootElement.Add(activityElement);
             {
                 #region 場所
                 var locationElement = new XElement("Location");
@@ -471,7 +471,7 @@ namespace galtanex.QuickAction
 
             #region 設定に関するタグ
             var settingsElement = new XElement("Settings");
-            element.Add(settingsElement);
+            rootElement.Add(settingsElement);
             {
                 #region 全般
                 var generalElement = new XElement("General");
