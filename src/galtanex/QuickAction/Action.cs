@@ -44,6 +44,6 @@ namespace galtanex.QuickAction
         public bool IsSystem { get { return Type.Contains("System"); } }
         public bool IsUser { get { return Type.Contains("User"); } }
         public bool IsHidden { get { return Type.Contains("Hidden"); } }
-        public System.Windows.Forms.Keys HotKey { get; set; }
+        public Keys HotKey { get; set; }
     }
 }

@@ -70,10 +70,10 @@ namespace galtanex.QuickAction
             Actions clone = new Actions(this._Parent);
             clone.Clear();
 
-            foreach (var sActionElement in this._ActionList)
+            foreach (var sourceAction in this._ActionList)
             {
                 Action newAction = new Action(this._Parent) 
-                        { Guid = sActionElement.Guid, Name = sActionElement.Name, Uri = sActionElement.Uri, Type = sActionElement.Type, Arguments = sActionElement.Arguments, Enable = sActionElement.Enable, Edited = sActionElement.Edited, HotKey = sActionElement.HotKey };
+                        { Guid = sourceAction.Guid, Name = sourceAction.Name, Uri = sourceAction.Uri, Type = sourceAction.Type, Arguments = sourceAction.Arguments, Enable = sourceAction.Enable, Edited = sourceAction.Edited, HotKey = sourceAction.HotKey };
                 clone.Add(newAction);
             }
             if (this.ActiveAction != null)

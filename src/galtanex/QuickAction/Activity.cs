@@ -23,7 +23,7 @@ namespace galtanex.QuickAction
             DeletedActions = new List<string>();        //削除されたユーザーアクションのGuidをログ
         }
         //起動時のフォームの座標
-        public System.Drawing.Point Location { get; set; }
+        public Point Location { get; set; }
         //直近に使ったテキストの控え
         public RecentlyTexts RecentlyTexts { get; set; }
         //削除されたユーザーアクションのGuid

@@ -459,9 +459,9 @@ namespace galtanex.QuickAction
 		{
 			try
 			{
-				NowActions nactions = new NowActions(this._Option, this._Activity);
-				nactions.NowActionsCompleteEvent += new NowActions.NowActionsEventHandler(this.NowActionsComplete);
-				nactions.Download();
+				NowActions nowActions = new NowActions(this._Option, this._Activity);
+				nowActions.NowActionsCompleteEvent += new NowActions.NowActionsEventHandler(this.NowActionsComplete);
+				nowActions.Download();
 			}
 			catch (Exception e)
 			{
@@ -473,13 +473,12 @@ namespace galtanex.QuickAction
 		protected virtual void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
 		{
 			//エラーの表示と後処理(後処理もできず落ちる場合もあり。)
-			using (StringWriter writer2 = new StringWriter())
+			using (StringWriter writer = new StringWriter())
 			{
-				writer2.WriteLine("プログラムで内部エラーが発生しました。プログラムを終了します。");
-				writer2.WriteLine(e.Exception.Message);
-				writer2.WriteLine(e.Exception.StackTrace);
-				StringBuilder messageBuilder = writer2.GetStringBuilder();
-				MessageBox.Show(this, messageBuilder.ToString(), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				writer.WriteLine("プログラムで内部エラーが発生しました。プログラムを終了します。");
+				writer.WriteLine(e.Exception.Message);
+				writer.WriteLine(e.Exception.StackTrace);
+				MessageBox.Show(this, writer.ToString(), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
 			}
 
 			this._NotifyIcon.Visible = false;
@@ -710,9 +709,9 @@ namespace galtanex.QuickAction
 			// Hotkeys are released while the dialog is open. StartHotKey below re-registers them
 			// whether or not OK was pressed, so edited hotkeys take effect.
 			this._HotKeyManeger.Termination();
-			OptionDialog option = new OptionDialog(this._Activity, this._Option);
+			OptionDialog dialog = new OptionDialog(this._Activity, this._Option);
 
-			if (option.ShowDialog(this) == DialogResult.OK)
+			if (dialog.ShowDialog(this) == DialogResult.OK)
 			{
 				this.SaveSettingsFile();
 

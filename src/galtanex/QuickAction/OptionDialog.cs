@@ -64,7 +64,7 @@ namespace galtanex.QuickAction
             _CheckBox_HideClipboardText.Checked = clip.HideClipboardText;
 
             _CheckBox_RecentryString.Checked = _Activity.RecentlyTexts.IsAddRecently;
-            _numUpDown_RecentryCount.Value = (decimal)_Activity.RecentlyTexts.MaxCount;
+            _numUpDown_RecentryCount.Value = _Activity.RecentlyTexts.MaxCount;
 
 
 
@@ -134,11 +134,11 @@ namespace galtanex.QuickAction
                 _listViewActions.Items.Clear();
                 foreach (Action action in _CloneActions)
                 {
-                    var item = new SOLNERIX.UI.KeyInfo(action.HotKey);
-                    var hkstring = item.HotKeyString(out bool modfix);
-                    // The hotkey column is blank when HotKeyString reports modfix, and the Uri
+                    var keyInfo = new SOLNERIX.UI.KeyInfo(action.HotKey);
+                    var hkstring = keyInfo.HotKeyString(out bool invalid);
+                    // The hotkey column is blank when HotKeyString reports invalid, and the Uri
                     // column is blank for hidden actions.
-                    var lvItem = new ListViewItem(new string[] { action.Name, modfix ? string.Empty : hkstring, action.IsHidden ? "" : action.Uri });
+                    var lvItem = new ListViewItem(new string[] { action.Name, invalid ? string.Empty : hkstring, action.IsHidden ? "" : action.Uri });
                     lvItem.Name = action.Name;
                     lvItem.Checked = action.Enable;
                     // System actions are tinted, and the operation buttons below refuse edit and
@@ -261,7 +261,6 @@ namespace galtanex.QuickAction
         /// </summary>
         private void _btOK_Click(object sender, EventArgs e)
         {
-            _ = this.ParentForm as MainForm;
             SaveSettingData();
 
             // The shortcut in the user's Startup folder points at this executable. It is created
@@ -450,7 +449,7 @@ namespace galtanex.QuickAction
             var dlg = new HotKeyInputDialog();
             dlg.ActionName = act.Name;
             dlg.KeyItem = new SOLNERIX.UI.KeyInfo(act.HotKey);
-            if (dlg.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
+            if (dlg.ShowDialog(this) == DialogResult.OK)
             {
                 act.HotKey = dlg.KeyItem.Keys;
                 RefleshActionListView(false, false);
@@ -522,7 +521,7 @@ namespace galtanex.QuickAction
             this._buttonActionAdd = new System.Windows.Forms.Button();
             this._listViewActions = new System.Windows.Forms.ListView();
             this._chActionName = new System.Windows.Forms.ColumnHeader();
-            this._chSystem = new System.Windows.Forms.ColumnHeader();
+            this._chHotKey = new System.Windows.Forms.ColumnHeader();
             this._chActionString = new System.Windows.Forms.ColumnHeader();
             this._pageGeneral = new System.Windows.Forms.TabPage();
             this._checkShowVersionUpMessage = new System.Windows.Forms.CheckBox();
@@ -721,7 +720,7 @@ namespace galtanex.QuickAction
             this._listViewActions.CheckBoxes = true;
             this._listViewActions.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this._chActionName,
-            this._chSystem,
+            this._chHotKey,
             this._chActionString});
             this._listViewActions.FullRowSelect = true;
             this._listViewActions.GridLines = true;
@@ -744,10 +743,10 @@ namespace galtanex.QuickAction
             this._chActionName.Text = "アクション名";
             this._chActionName.Width = 133;
             // 
-            // _chSystem
+            // _chHotKey
             // 
-            this._chSystem.Text = "ホットキー";
-            this._chSystem.Width = 110;
+            this._chHotKey.Text = "ホットキー";
+            this._chHotKey.Width = 110;
             // 
             // _chActionString
             // 
@@ -1207,7 +1206,7 @@ namespace galtanex.QuickAction
         private System.Windows.Forms.CheckBox _CheckBox_ExetuteSelectedAction;
         private System.Windows.Forms.CheckBox _CheckBox_HideClipboardText;
         private System.Windows.Forms.Button _ButtonActionEnabled;
-        private System.Windows.Forms.ColumnHeader _chSystem;
+        private System.Windows.Forms.ColumnHeader _chHotKey;
         private System.Windows.Forms.CheckBox _checkRunAutomaticallyWhenYouStartWindows;
         private System.Windows.Forms.TabPage _pageHistory;
         private System.Windows.Forms.Button _ButtonClearDeletedActions;
