@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 
 using SOLNERIX.FileSystem;
